@@ -22,9 +22,7 @@ namespace EvolutionEngine
 
         public void Update(ICollection<Individual> vPop, IFitnessEvaluator hEvaluator)
         {
-            // Starting the maximum at 0 means a population of only negative scores reports 0 as
-            // the maximum.
-            maxFitness = 0;
+            maxFitness = double.MinValue;
             minFitness = double.MaxValue;
             double totalFitness = 0;
             vFitness = new double[vPop.Count];

@@ -37,7 +37,7 @@ namespace GeneticRTS
 
             AttackingElement ret;
             double factor = vRatios[i.Alleles[1]];
-            // Allele 2 picks the type; value 2 builds a mammoth tank.
+            // Allele 2 is the Type gene: 0 builds a tank, 1 an airplane, 2 a mammoth tank.
             switch (i.Alleles[2]) {
                 case 0:
                     ret = new Tank(startpoint, cTargetPoint, factor);
@@ -73,7 +73,7 @@ namespace GeneticRTS
             Genome g = new Genome("RTS Genome");
             g.Genes.Add(new Gene("Direction", 16));
             g.Genes.Add(new Gene("Strength/Speed", 5));
-            g.Genes.Add(new Gene("Type", new string[] { "Tank", "Airplane" }));
+            g.Genes.Add(new Gene("Type", new string[] { "Tank", "Airplane", "MammothTank" }));
             return new Population(g, size);
         }
 

@@ -9,7 +9,7 @@ namespace GeneticRTS.Elements
     /// <summary>
     /// This is the interface for an Army's Tank element that will be inserted in a gamecontroller instance.
     /// </summary>
-    public class Tank : AttackingElement
+    public partial class Tank : AttackingElement
     {
         /// <summary>
         /// Kept to pick the sprite size; the health ratio also sets speed and hit points.

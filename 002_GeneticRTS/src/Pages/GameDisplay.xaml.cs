@@ -197,19 +197,16 @@ namespace GeneticRTS.Pages
             switch (CurrentState)
             {
                 case GameState.Wave:
-                    // Reaching wave 10 counts as victory without checking the base, so the tenth
-                    // wave's outcome is never checked.
-                    if (iCurrentWave < 10)
+                    // A destroyed base loses in any wave, the tenth included; surviving the tenth
+                    // wave wins.
+                    if (hGameBase.IsDestroyed)
+                        SetNewState(GameState.DefeatScreen);
+                    else if (iCurrentWave < 10)
                     {
-                        if (hGameBase.IsDestroyed)
-                            SetNewState(GameState.DefeatScreen);
-                        else
-                        {
-                            // Hit points are restored only after a survived wave, so damage does
-                            // not carry over between waves.
-                            hGameBase.ResetHitPoints();
-                            SetNewState(GameState.WaveEndScreen);
-                        }
+                        // Hit points are restored only after a survived wave, so damage does
+                        // not carry over between waves.
+                        hGameBase.ResetHitPoints();
+                        SetNewState(GameState.WaveEndScreen);
                     }
                     else
                         SetNewState(GameState.VictoryScreen);
