@@ -83,7 +83,8 @@ namespace GeneticRTS.GameStates
             hLastTick = now;
 
             // the defenses reload
-            foreach (DefendingElement defense in hGameBase.Defenses)
+            ReadOnlyCollection<DefendingElement> vDefenses = hGameBase.Defenses;
+            foreach (DefendingElement defense in vDefenses)
             {
                 defense.Update(dSeconds);
             }
@@ -98,7 +99,7 @@ namespace GeneticRTS.GameStates
 
                 // Typed as GameElement, so the attacker's Interact dispatches to the defense's
                 // overload that fires.
-                foreach (GameElement defense in hGameBase.Defenses)
+                foreach (GameElement defense in vDefenses)
                 {
                     attacker.Interact(defense);
                 }
