@@ -43,8 +43,8 @@ namespace EvolutionEngine
             for (int a = 0; a < vFitness.Length; a++)
             {
                 // Each share is fitness over the total, so the shares sum to 1 when all scores are
-                // non-negative; scores 1, 3 give 0.25 and 0.75.
-                vNormalizedFitness[a] = vFitness[a] / totalFitness;
+                // non-negative; scores 1, 3 give 0.25 and 0.75. A zero total gives equal shares.
+                vNormalizedFitness[a] = totalFitness == 0 ? 1.0 / vFitness.Length : vFitness[a] / totalFitness;
             }
         }
         #endregion

@@ -191,16 +191,15 @@ namespace GeneticRTS
             hUIElement.RenderTransform = hTransform;
 
             InitGraphics(copy.Graphics);
-            // Visible is set after the element exists but before it is added to the canvas; a copy
-            // of a hidden proxy is still added below, so its flag and the canvas can disagree.
             Looping = copy.isLooping;
-            Visible = copy.isVisible;
             Opacity = copy.Opacity;
 
             // required for animation
             hUIElement.Name = "uiproxy" + cElement++;
 
             hCanvas.Children.Add(hUIElement);
+            // Set once the element is on the canvas, so a copy of a hidden proxy is taken off it.
+            Visible = copy.isVisible;
 
             Update(copy.vsPosition, copy.angle, 0.0);
         }

@@ -115,6 +115,15 @@ namespace GeneticRTS.Tests
             {
                 Assert.Contains(selector.Select(), new[] { 1, 3 });
             }
+
+            // All scores zero: every index gets an equal share, not only the last one.
+            selector.Update(Tagged(BinaryGenome(3), 4), new ScoreByTag(0, 0, 0, 0));
+            HashSet<int> vChosen = new HashSet<int>();
+            for (int a = 0; a < 1000; a++)
+            {
+                vChosen.Add(selector.Select());
+            }
+            Assert.Equal(4, vChosen.Count);
         }
 
         [Theory]

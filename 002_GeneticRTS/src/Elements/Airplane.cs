@@ -47,8 +47,7 @@ namespace GeneticRTS.Elements
 
         public override GameElement Clone()
         {
-            // Clones always take ratio 1.0, so the original's speed, health and look are not kept.
-            return new Airplane(Position, Target, 1.0);
+            return new Airplane(Position, Target, ratio);
         }
     }
 }

@@ -50,9 +50,7 @@ namespace GeneticRTS.Elements
 
         public override GameElement Clone()
         {
-            // A clone always uses ratio 1, so health, speed and sprite are reset to the medium
-            // values rather than copied.
-            return new Tank(Position, Target, 1);
+            return new Tank(Position, Target, ratio);
         }
     }
 }

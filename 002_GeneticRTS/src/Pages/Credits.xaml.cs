@@ -21,7 +21,7 @@ namespace GeneticRTS.Pages
             list.Add("Sam Sample");
             list.Add("Jordan Demo");            
             Random rnd = new Random(DateTime.Now.Second);
-            int i = 0;
+            int i = rnd.Next(list.Count);
             do
             {
 				TextNames.Inlines.Add(new Run(list[i]));
