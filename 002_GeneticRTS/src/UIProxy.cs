@@ -47,9 +47,9 @@ namespace GeneticRTS
             set
             {
                 // Wraps one image as a one-frame list so it shares the animated path.
-                IList<ImageSource> plusOneSingleFrame = new List<ImageSource>(1);
-                plusOneSingleFrame.Add(value);
-                InitGraphics(plusOneSingleFrame);
+                IList<ImageSource> vSingleFrame = new List<ImageSource>(1);
+                vSingleFrame.Add(value);
+                InitGraphics(vSingleFrame);
                 Update(vsPosition, angle, 0.0);
             }
         }
